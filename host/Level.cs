@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class Level
 {
     public const float FrameTime = 0.1f;
-    public readonly GameObject player, canvas, pause, result;
+    public readonly GameObject player, pause, result;
     public readonly AudioManager audio;
     public readonly ObjectPoolerManager pools;
     public readonly HudElements hud;
@@ -20,8 +20,8 @@ public class Level
     public Level(params string[] prefs)
     {
         Engine.Reset();
-        foreach (var pref in prefs)
-            PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
+        foreach (var pref in prefs.Select(p => p.Split('=')))
+            PlayerPrefs.SetInt(pref[0], int.Parse(pref[1]));
 
         new GameObject("Global").AddComponent<Global>();
         audio = new GameObject("AudioManager").AddComponent<AudioManager>();
@@ -51,7 +51,7 @@ public class Level
         weapons.shots = new int[2];
         Child(player, "Health").AddComponent<Health>();
 
-        canvas = new GameObject("Canvas");
+        var canvas = new GameObject("Canvas");
         hud = canvas.AddComponent<HudElements>();
         hud.mission = Label(canvas, "MISSION");
         hud.life = Label(canvas, "LIFE 100%");

@@ -206,10 +206,11 @@ public class LevelTests
     public void DeathPlaysMostlyDead2AndGhostIsSilentWithMusicOff()
     {
         var level = new Level("MusicMusic=1");
-        var output = new StringWriter();
+        var (stdout, output) = (Console.Out, new StringWriter());
         Console.SetOut(output);
         for (int i = 0; i < 400; i++) level.audio.PlayDeath();
         level.audio.PlayrandomGhost();
+        Console.SetOut(stdout);
         var played = output.ToString().Split('\n').ToLookup(s => s.Trim());
         Assert.InRange(played["sound: dead3"].Count(), 10, 100);
         Assert.InRange(played["sound: dead"].Count(), 10, 100);
