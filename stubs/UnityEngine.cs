@@ -281,10 +281,11 @@ namespace UnityEngine
             Console.WriteLine($"sound: {clip.name}");
         }
 
+        // a source that isn't playing has nothing to stop
         public void Stop()
         {
+            if (isPlaying) Console.WriteLine($"sound stopped: {clip.name}");
             playing = false;
-            Console.WriteLine($"sound stopped: {clip.name}");
         }
 
         public void PlayOneShot(AudioClip clip) => Console.WriteLine($"sound: {clip.name}");
