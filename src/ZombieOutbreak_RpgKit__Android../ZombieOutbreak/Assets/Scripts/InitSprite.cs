@@ -113,20 +113,20 @@ public class InitSprite : MonoBehaviour {
                         mEnemies[i].mPos.y,
                         mEnemies[i].mPos.z + Random.Range(-3f, 3f)
                     ); //position enemies
-                GameObject p;
+                GameObject enemy;
                 switch (mEnemies[i].mLevel)
                 {
                     case 1:
-                        p = ObjectPoolerManager.Instance.enemy1Pooler.GetPooledObject();
-                        p.transform.position = fpos;
+                        enemy = ObjectPoolerManager.Instance.enemy1Pooler.GetPooledObject();
+                        enemy.transform.position = fpos;
                         break;
                     case 2:
-                        p = ObjectPoolerManager.Instance.enemy2Pooler.GetPooledObject();
-                        p.transform.position = fpos;
+                        enemy = ObjectPoolerManager.Instance.enemy2Pooler.GetPooledObject();
+                        enemy.transform.position = fpos;
                         break;
                     case 3:
-                        p = ObjectPoolerManager.Instance.enemy3Pooler.GetPooledObject();
-                        p.transform.position = fpos;
+                        enemy = ObjectPoolerManager.Instance.enemy3Pooler.GetPooledObject();
+                        enemy.transform.position = fpos;
                         break;
                     default:
                         break;
