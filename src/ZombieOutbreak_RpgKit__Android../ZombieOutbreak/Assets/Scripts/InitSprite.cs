@@ -54,7 +54,6 @@ public class InitSprite : MonoBehaviour {
         AudioManager.Instance.PlayBackground();
         mWave = 0;
         Global.instance.camSize = new Vector2(Screen.width, Screen.height);
-        Global.instance.camSize = new Vector2(Screen.width, Screen.height);
         mInitEnemy = initEnemies();
         initMap();
         HudElements.Instance.UpdateMission(Global.map);
